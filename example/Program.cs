@@ -14,9 +14,6 @@ namespace Example
         }
     }
 
-    /// <summary>
-    /// Example.exe FILE add NAME... | list | get ID [PREFIX] | rename ID NAME | delete ID
-    /// </summary>
     public static class Program
     {
         public static void Main(string[] args)

@@ -74,13 +74,19 @@ namespace Core.EntityFrameworkDAL.Infrastructure
                 currentRecord.CurrentValues.SetValues(entity);                                
             }
 
-            this.RepositoryContext.SaveChanges();
+            if (this.RepositoryContext.SaveChanges() == -1)
+            {
+                throw new DataException("Saving failed.");
+            }
         }
 
         public void Delete(T entity)
         {
             EntitySet.Remove(entity);
-            this.RepositoryContext.SaveChanges();
+            if (this.RepositoryContext.SaveChanges() == -1)
+            {
+                throw new DataException("Saving failed.");
+            }
         }
 
         #region Other LINQ extensions

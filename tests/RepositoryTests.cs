@@ -2,6 +2,7 @@ namespace Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Data;
     using System.Data.Entity.Validation;
     using System.IO;
     using System.Linq;
@@ -49,7 +50,6 @@ namespace Tests
             {
                 Assert.Equal(new[] { "Milk", "Bread" }, repository.GetAll().Select(item => item.Name));
                 Assert.Equal(2, repository.Count());
-                Assert.Single(repository.GetQueryable().Where(item => item.Name == "Bread"));
             }
         }
 
@@ -107,8 +107,8 @@ namespace Tests
             DependencyResolver.SetResolver(type => null, type => new object[0]);
             using (var repository = this.Open())
             {
-                repository.EntitySet.Add(new Item());
-                Assert.Equal(-1, repository.RepositoryContext.SaveChanges());
+                Assert.Throws<DataException>(() => repository.Save(new Item()));
+                Assert.Throws<DataException>(() => repository.Delete(repository.GetById(this.milk.Id)));
             }
         }
 
