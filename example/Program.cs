@@ -6,19 +6,11 @@ namespace Example
     using Core.DAL.Interfaces;
     using Core.Logging;
 
-    public class ConsoleLogger : ILogger
-    {
-        public void Error(Exception exception)
-        {
-            Console.WriteLine("error: " + exception.Message);
-        }
-    }
-
-    public static class Program
+    public class Program : ILogger
     {
         public static void Main(string[] args)
         {
-            DependencyResolver.SetResolver(type => type == typeof(ILogger) ? new ConsoleLogger() : null, type => new object[0]);
+            DependencyResolver.SetResolver(type => type == typeof(ILogger) ? new Program() : null, type => new object[0]);
 
             using (IRepository<Item> repository = new ItemRepository(args[0]))
             {
@@ -40,10 +32,10 @@ namespace Example
                         Console.WriteLine("count: " + repository.Count());
                         break;
                     case "get":
-                        var prefix = args.Length > 3 ? args[3] : null;
-                        Print(prefix == null
+                        var match = args.Length > 3 ? args[3] : null;
+                        Print(match == null
                             ? repository.GetById(long.Parse(args[2]))
-                            : repository.GetFilteredById(item => item.Name.StartsWith(prefix), long.Parse(args[2])));
+                            : repository.GetFilteredById(item => item.Name == match, long.Parse(args[2])));
                         break;
                     case "rename":
                         repository.Save(new Item { Id = long.Parse(args[2]), Name = args[3] });
@@ -58,6 +50,11 @@ namespace Example
         private static void Print(Item item)
         {
             Console.WriteLine(item == null ? "none matched" : item.Id + " " + item.Name);
+        }
+
+        public void Error(Exception exception)
+        {
+            Console.WriteLine("error: " + exception.Message);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Example
     using System.Data.SQLite.EF6;
 
     /// <summary>
-    /// Registers SQLite with EF6 in code; its SQLiteConnection does not report its factory.
+    /// Registers SQLite with EF6; its SQLiteConnection does not report its factory.
     /// </summary>
     public class SQLiteConfiguration : DbConfiguration, IDbProviderFactoryResolver
     {
@@ -17,7 +17,6 @@ namespace Example
             this.SetProviderFactory("System.Data.SQLite", SQLiteFactory.Instance);
             this.SetProviderServices("System.Data.SQLite", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
             this.SetProviderFactoryResolver(this);
-            this.SetDatabaseInitializer<ItemContext>(null);
         }
 
         public DbProviderFactory ResolveProviderFactory(DbConnection connection)

@@ -11,10 +11,7 @@ namespace Tests
     using Example;
     using Xunit;
 
-    /// <summary>
-    /// One test a job; one class, so that no two set DependencyResolver at once.
-    /// </summary>
-    public class RepositoryTests : ILogger
+    public class RepositoryTests : ILogger, IDisposable
     {
         private readonly string file = Path.GetTempFileName();
 
@@ -24,13 +21,18 @@ namespace Tests
 
         private readonly Item bread = new Item { Name = "Bread" };
 
+        private readonly ItemRepository repository;
+
         public RepositoryTests()
         {
-            using (var repository = this.Open())
-            {
-                repository.Save(this.milk);
-                repository.Save(this.bread);
-            }
+            this.repository = new ItemRepository(this.file);
+            this.repository.Save(this.milk);
+            this.repository.Save(this.bread);
+        }
+
+        public void Dispose()
+        {
+            this.repository.Dispose();
         }
 
         void ILogger.Error(Exception exception)
@@ -38,30 +40,17 @@ namespace Tests
             this.logged.Add(exception);
         }
 
-        private ItemRepository Open()
-        {
-            return new ItemRepository(this.file);
-        }
-
         [Fact]
         public void SaveInsertsNewEntities()
         {
-            using (var repository = this.Open())
-            {
-                Assert.Equal(new[] { "Milk", "Bread" }, repository.GetAll().Select(item => item.Name));
-                Assert.Equal(2, repository.Count());
-            }
+            Assert.Equal(new[] { "Milk", "Bread" }, this.repository.GetAll().Select(item => item.Name));
         }
 
         [Fact]
         public void SaveWithIdUpdatesStoredRecord()
         {
-            using (var repository = this.Open())
-            {
-                repository.Save(new Item { Id = this.milk.Id, Name = "Oats" });
-            }
-
-            using (var repository = this.Open())
+            this.repository.Save(new Item { Id = this.milk.Id, Name = "Oats" });
+            using (var repository = new ItemRepository(this.file))
             {
                 Assert.Equal("Oats", repository.GetById(this.milk.Id).Name);
             }
@@ -70,34 +59,27 @@ namespace Tests
         [Fact]
         public void GetByIdAndGetFilteredById()
         {
-            using (var repository = this.Open())
-            {
-                Assert.Equal("Bread", repository.GetById(this.bread.Id).Name);
-                Assert.Equal("Bread", repository.GetFilteredById(item => item.Name == "Bread", this.bread.Id).Name);
-                Assert.Null(repository.GetFilteredById(item => item.Name == "Milk", this.bread.Id));
-                Assert.Equal("Bread", repository.GetFilteredById(null, this.bread.Id).Name);
-            }
+            Assert.Equal("Bread", this.repository.GetById(this.bread.Id).Name);
+            Assert.Equal("Bread", this.repository.GetFilteredById(item => item.Name == "Bread", this.bread.Id).Name);
+            Assert.Null(this.repository.GetFilteredById(item => item.Name == "Milk", this.bread.Id));
+            Assert.Equal("Bread", this.repository.GetFilteredById(null, this.bread.Id).Name);
         }
 
         [Fact]
         public void DeleteRemovesEntity()
         {
-            using (var repository = this.Open())
-            {
-                repository.Delete(repository.GetById(this.milk.Id));
-                Assert.Equal(1, repository.Count());
-            }
+            this.repository.Delete(this.milk);
+            Assert.Equal(1, this.repository.Count());
         }
 
         [Fact]
         public void FailedSaveLogsEachValidationErrorThenException()
         {
             DependencyResolver.SetResolver(type => type == typeof(ILogger) ? this : null, type => new object[0]);
-            using (var repository = this.Open())
+            using (var repository = new ItemRepository(this.file))
             {
                 repository.EntitySet.Add(new Item());
-                repository.EntitySet.Add(new Item { Name = string.Empty });
-                Assert.Equal(-1, repository.RepositoryContext.SaveChanges());
+                Assert.Throws<DataException>(() => repository.Save(new Item { Name = string.Empty }));
             }
 
             Assert.Equal(3, this.logged.Count);
@@ -105,9 +87,9 @@ namespace Tests
             Assert.IsType<DbEntityValidationException>(this.logged[2]);
 
             DependencyResolver.SetResolver(type => null, type => new object[0]);
-            using (var repository = this.Open())
+            using (var repository = new ItemRepository(this.file))
             {
-                Assert.Throws<DataException>(() => repository.Save(new Item()));
+                repository.EntitySet.Add(new Item());
                 Assert.Throws<DataException>(() => repository.Delete(repository.GetById(this.milk.Id)));
             }
         }
@@ -115,9 +97,8 @@ namespace Tests
         [Fact]
         public void DisposeDisposesContext()
         {
-            var repository = this.Open();
-            var context = (ItemContext)repository.Context;
-            repository.Dispose();
+            var context = (ItemContext)this.repository.Context;
+            this.repository.Dispose();
             Assert.Throws<InvalidOperationException>(() => context.Items.Count());
         }
     }

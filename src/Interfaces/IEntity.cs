@@ -5,9 +5,6 @@ namespace Core.DAL.Interfaces
     /// </summary>
     public interface IEntity
     {
-        /// <summary>
-        /// Gets the key; 0 until the entity is stored.
-        /// </summary>
         long Id { get; }
     }
 }

@@ -7,9 +7,6 @@ namespace Core.Logging
     /// </summary>
     public interface ILogger
     {
-        /// <summary>
-        /// Logs an error.
-        /// </summary>
         void Error(Exception exception);
     }
 }
