@@ -74,15 +74,17 @@ namespace Core.EntityFrameworkDAL.Infrastructure
                 currentRecord.CurrentValues.SetValues(entity);                                
             }
 
-            if (this.RepositoryContext.SaveChanges() == -1)
-            {
-                throw new DataException("Saving failed.");
-            }
+            this.SaveChangesOrThrow();
         }
 
         public void Delete(T entity)
         {
             EntitySet.Remove(entity);
+            this.SaveChangesOrThrow();
+        }
+
+        private void SaveChangesOrThrow()
+        {
             if (this.RepositoryContext.SaveChanges() == -1)
             {
                 throw new DataException("Saving failed.");
