@@ -5,7 +5,6 @@ namespace Core.EntityFrameworkDAL.Infrastructure
     using System;
     using System.Collections.Generic;
     using System.Data.Entity;
-    using System.Data.Entity.Validation;
     using System.Linq;
     using System.Linq.Expressions;
     using System.Data;
