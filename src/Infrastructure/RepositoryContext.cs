@@ -1,12 +1,10 @@
 namespace Core.EntityFrameworkDAL.Infrastructure
 {
     using System;
-    using System.Collections.Generic;
     using System.Data.Entity;
     using Core.EntityFrameworkDAL.Interfaces;
 
     using Core.Logging;
-    using System.Data.Entity.Validation;
     using System.Web.Mvc;
 
     /// <summary>
@@ -67,14 +65,11 @@ namespace Core.EntityFrameworkDAL.Infrastructure
             {
                 if (this.logger != null)
                 {
-                    IEnumerable<DbEntityValidationResult> validationResult = context.GetValidationErrors();
-
-                    foreach (var vResult in validationResult)
+                    foreach (var vResult in context.GetValidationErrors())
                     {
                         foreach (var error in vResult.ValidationErrors)
                         {
-                            var extMessage = new Exception(string.Format("Property {0}: {1} - {2}", vResult.Entry.Entity, error.PropertyName, error.ErrorMessage));
-                            this.logger.Error(extMessage);
+                            this.logger.Error(new Exception(string.Format("Property {0}: {1} - {2}", vResult.Entry.Entity, error.PropertyName, error.ErrorMessage)));
                         }
                     }
 
